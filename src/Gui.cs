@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Timer looks this object up in the scene; nothing calls a member of it.
+/// </summary>
+public class Gui : MonoBehaviour {
+}
