@@ -123,9 +123,15 @@ namespace UnityEngine
 		internal bool started;
 		List<(IEnumerator routine, float until)> routines = new List<(IEnumerator, float)>();
 
+		/// <summary>Message methods are private, so they are found by name.</summary>
+		MethodInfo Method(string name)
+		{
+			return GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		}
+
 		internal void Call(string method, object value = null)
 		{
-			var m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			var m = Method(method);
 			m?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
 		}
 
@@ -137,8 +143,7 @@ namespace UnityEngine
 
 		public void StartCoroutine(string methodName)
 		{
-			var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			StartCoroutine((IEnumerator)m.Invoke(this, null));
+			StartCoroutine((IEnumerator)Method(methodName).Invoke(this, null));
 		}
 
 		void Resume(IEnumerator routine)
