@@ -123,6 +123,7 @@ public class Parking : MonoBehaviour
         {
             showMenu = false;
             Application.LoadLevel("MainMenu");
+            Time.timeScale = 1f;
         }
 
     }
@@ -153,8 +154,9 @@ public class Parking : MonoBehaviour
         if (GUILayout.Button(Resources.Load("back") as Texture))
         {
            
-            showMenu = false;
+            winMenu = false;
             Application.LoadLevel("MainMenu");
+            Time.timeScale = 1f;
 
         }
     }
@@ -168,6 +170,7 @@ public class Parking : MonoBehaviour
         ///<summary>
         ///in this function it detect all the collision in the level and it effectuate the time, score and use to unlock next level 
         /// </summary>
+        int scoreBefore = score;
 
         if (collision.gameObject.layer == 12 && MadLevel.arguments== "C1")
         {
@@ -209,9 +212,9 @@ public class Parking : MonoBehaviour
             {
                 score = score + 500;
             }
-            // This adds the whole running score, not only this level's bonus, so score earned
-            // earlier on this object is counted again.
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            // Only what this hit earned is added, so score earned earlier on this object is not
+            // counted again.
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             time.myTimer = 60f;
             // Setting the next level number makes SetCarLocation.Update activate that level's
@@ -233,7 +236,7 @@ public class Parking : MonoBehaviour
             }  
             time.myTimer = 60f;
             location.level = 4;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -251,7 +254,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 5;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -268,7 +271,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 6;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -286,7 +289,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 7;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -304,7 +307,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 8;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -322,7 +325,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 9;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -340,7 +343,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 10;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -358,7 +361,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 11;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f;
         }
@@ -376,7 +379,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 12;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -395,7 +398,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 13;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -413,7 +416,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 14;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -431,7 +434,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 15;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -449,7 +452,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 16;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -468,7 +471,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 17;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }
@@ -486,7 +489,7 @@ public class Parking : MonoBehaviour
             }
             time.myTimer = 60f;
             location.level = 18;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
             // The second assignment repeats the first and has no further effect.
@@ -507,7 +510,7 @@ public class Parking : MonoBehaviour
                 score = score + 500;
             }
             time.myTimer = 60f;
-            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
         }

@@ -79,6 +79,8 @@ public class JobTests
 		Assert.Equal(5000, PlayerPrefs.GetInt("Score"));
 		Play("level Level 2", "wait 31", "hit Target 2");
 		Assert.Equal(5500, PlayerPrefs.GetInt("Score"));
+		Play("click resume", "hit Target 2");
+		Assert.Equal(10500, PlayerPrefs.GetInt("Score"));
 	}
 
 	[Fact]
@@ -130,6 +132,7 @@ public class JobTests
 		Assert.Equal("LoadingScene", Application.loadedLevelName);
 		Play("level Level 1", "set " + box, "press back");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.False(GameScene.car.showMenu || GameScene.car.winMenu);
 	}
 
 	[Fact]
