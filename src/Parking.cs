@@ -492,8 +492,6 @@ public class Parking : MonoBehaviour
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score - scoreBefore);
             pop.score.text = PlayerPrefs.GetInt("Score").ToString();
             Time.timeScale = 0f; 
-            // The second assignment repeats the first and has no further effect.
-            Time.timeScale = 0f;
         }
         // C18 sets no next level, so location.level stays at 18.
         if (collision.gameObject.layer == 29 && MadLevel.arguments =="C18"  )
